@@ -255,6 +255,7 @@ public class General : MonoBehaviour {
 		gameoverpanel.GetComponent<TweenAlpha>().PlayForward();
 		controlspanel.SetActive(false);
 		dashboardpanel.SetActive(false);
+		once = true;
             }
         }
 		
