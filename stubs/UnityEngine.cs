@@ -34,20 +34,14 @@ namespace UnityEngine
 			GameObject source = (GameObject)original;
 			GameObject copy = new GameObject(source.name + "(Clone)");
 			copy.tag = source.tag;
-			copy.components.Clear();
-			foreach (Component c in source.components)
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
+			foreach (Component c in source.components.Where(c => !(c is Transform)))
 			{
 				Component clone = (Component)c.MemberwiseClone();
 				clone.gameObject = copy;
 				copy.components.Add(clone);
-			}
-			copy.transform = copy.GetComponent<Transform>();
-			copy.transform.position = position;
-			copy.transform.rotation = rotation;
-			copy.transform.parent = null;
-			foreach (Component c in copy.components)
-			{
-				Engine.Call(c, "Awake");
+				Engine.Call(clone, "Awake");
 			}
 			return copy;
 		}
