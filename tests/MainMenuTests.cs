@@ -70,26 +70,21 @@ public class MainMenuTests : GameTest
 		Assert.True(Engine.quit);
 	}
 
+	// A locked level does nothing; an unlocked one goes through the loading scene.
 	[Fact]
 	public void LevelChoiceGoesThroughTheLoadingScene()
 	{
 		PlayerPrefs.SetInt("Level3", 1);
+		PlayerPrefs.SetInt("Level4", 0);
 		Open(0);
+		Send("MainMenu", "SelectLevel4");
+		Wait(0.02f);
+		Assert.Equal(0, Application.loadedLevel);
 		Send("MainMenu", "SelectLevel3");
 		Wait(0.02f);
 		Assert.Equal(1, Application.loadedLevel);
 		Wait(4.1f);
 		Assert.Equal("Level 3", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void LockedLevelChoiceDoesNothing()
-	{
-		PlayerPrefs.SetInt("Level4", 0);
-		Open(0);
-		Send("MainMenu", "SelectLevel4");
-		Wait(0.1f);
-		Assert.Equal(0, Application.loadedLevel);
 	}
 }
 
