@@ -57,7 +57,7 @@ public abstract class GameTest
 	// Stops at both stations of route i, with the passenger boarding between.
 	protected static void Deliver(int i)
 	{
-		Find("Rickshaw").GetComponent<RCCCarControllerV2>().speed = 0f;
+		Get<RCCCarControllerV2>("Rickshaw").speed = 0f;
 		Send("Start" + i, "OnTriggerStay", "Rickshaw");
 		Wait(0.1f);
 		Send("Passenger" + i, "OnTriggerEnter", "Rickshaw");
