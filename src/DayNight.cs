@@ -56,17 +56,17 @@ public class DayNight : MonoBehaviour {
 	 if(hours< 10)
 		{
 			if(minutes<10.0f)
-			timelabel.text = "0" +  hours.ToString("0") + " : " + "0" + minutes.ToString("0");
+			timelabel.text = "0" +  hours.ToString("0") + " : " + "0" + ((int)minutes).ToString("0");
 			
 			else
-			 timelabel.text =  "0" + hours.ToString("0") + " : " +  minutes.ToString("0");
+			 timelabel.text =  "0" + hours.ToString("0") + " : " +  ((int)minutes).ToString("0");
 		}
 		
 		else if (minutes<10.0f)
-		 timelabel.text =  hours.ToString("0") + " : " + "0" + minutes.ToString("0");
+		 timelabel.text =  hours.ToString("0") + " : " + "0" + ((int)minutes).ToString("0");
 		
 		else
-		 timelabel.text =  hours.ToString("0") + " : " +  minutes.ToString("0");
+		 timelabel.text =  hours.ToString("0") + " : " +  ((int)minutes).ToString("0");
 		
 	
 	 // Three game minutes per real second, so one game hour takes 20 seconds.
@@ -82,6 +82,6 @@ public class DayNight : MonoBehaviour {
 		  hours=0;
 		  
 		  
-		  transform.Rotate(Time.deltaTime/2,0,0);
+		  transform.Rotate(Time.deltaTime*0.75f,0,0);
 	}
 }

@@ -185,7 +185,7 @@ public class General : MonoBehaviour {
 		
 		if(rickshaw.transform.localEulerAngles.z > 30.0f)
 		{
-			if(rickshaw.transform.localEulerAngles.z < -30.0f)
+			if(rickshaw.transform.localEulerAngles.z < 330.0f)
 			gameover=true;
 		}
 		

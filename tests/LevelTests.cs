@@ -142,6 +142,20 @@ public class LevelTests : GameTest
 		Assert.Equal("Level 2", Application.loadedLevelName);
 	}
 
+	// Tipping over past 30 degrees either way ends the level; a slight lean does not.
+	[Fact]
+	public void RolloverEndsTheLevel()
+	{
+		Open(2);
+		Find("Rickshaw").transform.localEulerAngles = new Vector3(0f, 30f, -10f);
+		Wait(0.1f);
+		Assert.Equal(1f, Time.timeScale);
+		Find("Rickshaw").transform.localEulerAngles = new Vector3(0f, 30f, -90f);
+		Wait(0.02f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(Find("Controls").activeSelf);
+	}
+
 	[Fact]
 	public void RewardedVideoOutsideTheThirdFailureUnlocksTheFullSong()
 	{
@@ -301,7 +315,7 @@ public class LevelTests : GameTest
 		Assert.Equal(pitch[hour], Find("Sun").transform.eulerAngles.x, 1);
 		Wait(20.02f);
 		Assert.StartsWith((hour + 1).ToString("00") + " : 0", Get<UILabel>("TimeLabel").text);
-		Assert.Equal(pitch[hour] + 10f, Find("Sun").transform.eulerAngles.x, 0);
+		Assert.Equal((pitch[hour] + 15f) % 360f, Find("Sun").transform.eulerAngles.x, 0);
 	}
 
 	[Fact]
