@@ -91,39 +91,39 @@ public class MainMenu : MonoBehaviour
 		// lock stays visible. Locks are never shown again once hidden.
 		if (PlayerPrefs.GetInt("Level2") == 1)
 		{
-			this.lock2.alpha = (float)0;
+			this.lock2.alpha = 0f;
 		}
 		if (PlayerPrefs.GetInt("Level3") == 1)
 		{
-			this.lock3.alpha = (float)0;
+			this.lock3.alpha = 0f;
 		}
 		if (PlayerPrefs.GetInt("Level4") == 1)
 		{
-			this.lock4.alpha = (float)0;
+			this.lock4.alpha = 0f;
 		}
 		if (PlayerPrefs.GetInt("Level5") == 1)
 		{
-			this.lock5.alpha = (float)0;
+			this.lock5.alpha = 0f;
 		}
 		if (PlayerPrefs.GetInt("Level6") == 1)
 		{
-			this.lock6.alpha = (float)0;
+			this.lock6.alpha = 0f;
 		}
 		if (PlayerPrefs.GetInt("Level7") == 1)
 		{
-			this.lock7.alpha = (float)0;
+			this.lock7.alpha = 0f;
 		}
 		if (PlayerPrefs.GetInt("Level8") == 1)
 		{
-			this.lock8.alpha = (float)0;
+			this.lock8.alpha = 0f;
 		}
 		if (PlayerPrefs.GetInt("Level9") == 1)
 		{
-			this.lock9.alpha = (float)0;
+			this.lock9.alpha = 0f;
 		}
 		if (PlayerPrefs.GetInt("Level10") == 1)
 		{
-			this.lock10.alpha = (float)0;
+			this.lock10.alpha = 0f;
 		}
 	}
 
