@@ -70,12 +70,11 @@ public class MainMenu : MonoBehaviour
 		AppLovin.PreloadInterstitial();
 		// Vungle takes its placement IDs as an array, so the single configured placement is copied
 		// out of a one-entry dictionary.
-		Dictionary<string, bool> dictionary = new Dictionary<string, bool>();
-		dictionary.Add(this.vunglePlacementID, false);
-		Dictionary<string, bool> dictionary2 = dictionary;
-		string[] array = new string[dictionary2.Keys.Count];
-		dictionary2.Keys.CopyTo(array, 0);
-		Vungle.init(this.vungleAppID, array);
+		Dictionary<string, bool> placements = new Dictionary<string, bool>();
+		placements.Add(this.vunglePlacementID, false);
+		string[] placementIDs = new string[placements.Keys.Count];
+		placements.Keys.CopyTo(placementIDs, 0);
+		Vungle.init(this.vungleAppID, placementIDs);
 		Vungle.loadAd(this.vunglePlacementID);
 	}
 
