@@ -72,9 +72,9 @@ public class PassengerAI : MonoBehaviour
 		}
 	}
 
-	private void OnTriggerEnter(Collider sam)
+	private void OnTriggerEnter(Collider col)
 	{
-		if (sam.gameObject.tag == "Vehicle")
+		if (col.gameObject.tag == "Vehicle")
 		{
 			this.chacha.SetActive(true);
 			this.onboard = true;
