@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DayNight : MonoBehaviour {
 	
-	private int temp;
+	private int starthour;
 	private float[] turn = new float[24];
 	
 	public UILabel timelabel;
@@ -43,11 +43,11 @@ public class DayNight : MonoBehaviour {
 		turn[23]= 255;
 		
 		// With integers the maximum is exclusive, so the start hour is 0 to 22.
-		temp = Random.Range(0,23);
+		starthour = Random.Range(0,23);
 		
-		transform.localEulerAngles = new Vector3(turn[temp],0,0);
+		transform.localEulerAngles = new Vector3(turn[starthour],0,0);
 		
-		hours=temp;
+		hours=starthour;
 	}
 	
 	// Update is called once per frame
