@@ -35,7 +35,7 @@ public class General : MonoBehaviour {
 	
 	public static bool steeringWheelControl=false;
 	public static int passengercounters;
-	private int passengercounter;
+	private int passengergoal;
 	
 	
 	private bool gameover;
@@ -44,7 +44,7 @@ public class General : MonoBehaviour {
 	private bool onceagain;
 	private bool once;
 	private bool videoadisshowing;
-	private bool once2;
+	private bool songplayed;
 	
 	private float levelcompletiontimer=2.0f;
 	private float videoadtimer=15.0f;
@@ -86,34 +86,34 @@ public class General : MonoBehaviour {
 		// Passengers to deliver in each level. An unlisted scene keeps 0, which equals the reset
 		// count, so completion starts counting at once.
 		if(Application.loadedLevelName =="Level 1")
-		passengercounter=1;
+		passengergoal=1;
 		
 		if(Application.loadedLevelName =="Level 2")
-		passengercounter=1;
+		passengergoal=1;
 		
 		if(Application.loadedLevelName =="Level 3")
-		passengercounter=2;
+		passengergoal=2;
 		
 		if(Application.loadedLevelName =="Level 4")
-		passengercounter=2;
+		passengergoal=2;
 		
 		if(Application.loadedLevelName =="Level 5")
-		passengercounter=3;
+		passengergoal=3;
 		
 		if(Application.loadedLevelName =="Level 6")
-		passengercounter=3;
+		passengergoal=3;
 		
 		if(Application.loadedLevelName =="Level 7")
-		passengercounter=2;
+		passengergoal=2;
 		
 		if(Application.loadedLevelName =="Level 8")
-		passengercounter=2;
+		passengergoal=2;
 		
 		if(Application.loadedLevelName =="Level 9")
-		passengercounter=3;
+		passengergoal=3;
 		
 		if(Application.loadedLevelName =="Level 10")
-		passengercounter=3;
+		passengergoal=3;
 		
 		
 	
@@ -154,12 +154,12 @@ public class General : MonoBehaviour {
 		
 		if(PlayerPrefs.GetInt("FullSong")==1)
 		{
-		    // once2 limits the full song to one play per switch to the inner camera, and
+		    // songplayed limits the full song to one play per switch to the inner camera, and
 		    // toggleCamera clears it.
-		    if(!once2)
+		    if(!songplayed)
 			{
 		     innercam.GetComponent<AudioSource>().PlayOneShot(fullsong);      
-			 once2= true;
+			 songplayed= true;
 			}
 			
 		}
@@ -199,7 +199,7 @@ public class General : MonoBehaviour {
 		}
 
 		
-		if(passengercounters == passengercounter)
+		if(passengercounters == passengergoal)
 		{
 			
 			// Waits 2 s after the last drop-off before completing the level.
@@ -423,7 +423,7 @@ public class General : MonoBehaviour {
 		if(maincamera.activeInHierarchy)
 		{
 		
-			once2=false;
+			songplayed=false;
 			innercam.SetActive(true);
 			maincamera.SetActive(false);
 			
