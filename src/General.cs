@@ -346,7 +346,7 @@ public class General : MonoBehaviour {
     public void ShowAD(string zone = "rewardedVideoZone")
     {
         ShowOptions options = new ShowOptions();
-        options.resultCallback = AdCallbackhanler;
+        options.resultCallback = AdCallbackHandler;
         // If the zone isn't ready nothing is shown, and the callback never runs.
         if (Advertisement.IsReady(zone))
         {
@@ -354,7 +354,7 @@ public class General : MonoBehaviour {
         }
     }
 
-    void AdCallbackhanler(ShowResult result)
+    void AdCallbackHandler(ShowResult result)
     {
         switch (result)
         {
